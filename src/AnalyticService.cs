@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using AccrualType = DevToDev.AccrualType;
 using Analytics = DevToDev.Analytics;
-using DevToDev.Iaa;
-using TelreVex.ColorMagic;
 using Debug = UnityEngine.Debug;
-using ServerJsonModels;
+using static ServerJsonModels;
 
 /// <summary>
 /// Static facade over the devtodev SDK plus the Taxonomy and Facebook mirrors. Every public method

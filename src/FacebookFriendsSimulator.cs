@@ -129,6 +129,8 @@ public class FacebookFriendsSimulator
 
     void OnPlayerIconLoaded(Sprite icon)
     {
-
+        string id;
+        PlayerProgressManager.Instance.progress.social.TryGetValue("fb", out id);
+        _userData = new FacebookFriendData { id = id, iconCache = icon };
     }
 }

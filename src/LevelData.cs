@@ -47,9 +47,12 @@ public class ColorConfig
     public bool isEnable;
 }
 
+public class TutorialJson
+{
 public class Tutorial
 {
     public string episode;
     public int levelNumber;
     public bool complete;
+}
 }

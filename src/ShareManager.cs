@@ -61,8 +61,8 @@ public class ShareManager : MonoBehaviour
 		int logoHeight = TodrawLogo.height;
 		int bgWidth = background.width;
 		int bgHeight = background.height;
-		// Offsets place the logo in the bottom-right corner; e.g. 1080x1920 background with a
-		// 200x100 logo gives x=880, y=1820.
+		// The logo fills the columns from x and the rows below bgHeight - y, the bottom-right
+		// corner; e.g. 1080x1920 background with a 200x100 logo gives x=880, y=1820.
 		int x = bgWidth - logoWidth;
 		int y = bgHeight - logoHeight;
 
@@ -75,7 +75,7 @@ public class ShareManager : MonoBehaviour
 				background.SetPixel(bg_width, bg_height, color);
 				if (bg_width >= x && bg_height < bgHeight - y)
 				{
-					background.SetPixel(bg_width, bg_height, TodrawLogo.GetPixel(bg_width - x, bg_height - y));
+					background.SetPixel(bg_width, bg_height, TodrawLogo.GetPixel(bg_width - x, bg_height));
 
 				}
 			}

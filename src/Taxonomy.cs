@@ -87,6 +87,8 @@ public class Taxonomy : TaxonomyConsts
             PrintDebugMessage("Event sending failed. No active session");
             return;
         }
+        if (debugEnabled)
+            LogEvent(eventData);
 
         if (sendImmedietly)
         {
@@ -182,5 +184,7 @@ public class Taxonomy : TaxonomyConsts
 
     private static void PrintDebugMessage(string message)
     {
+        if (debugEnabled)
+            Debug.Log(message);
     }
 }

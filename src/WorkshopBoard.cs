@@ -25,11 +25,8 @@ public class WorkshopBoard : MonoBehaviour
         WorkshopButton.OnTabClick -= ReactOnOtherTabChange;
     }
 
-    /// <summary>
-    /// Subscribed to tab changes, but currently takes no action.
-    /// </summary>
     private void ReactOnOtherTabChange(MapEnums.ContentType category)
     {
-        
+        _content.SetActive(category == _category);
     }
 }

@@ -19,5 +19,15 @@ namespace TelreVex.MagicBakery.Extension
         {
             component.SendMessage(UpdateMatrixMethod, matrix, SendMessageOptions.DontRequireReceiver);
         }
+
+        /// <summary>
+        /// The scene's object of this type, or a new one; either way it survives scene loads.
+        /// </summary>
+        public static T FindOrCreate<T>() where T : MonoBehaviour
+        {
+            T instance = Object.FindObjectOfType(typeof(T)) as T ?? new GameObject(typeof(T).Name).AddComponent<T>();
+            Object.DontDestroyOnLoad(instance.gameObject);
+            return instance;
+        }
     }
 }

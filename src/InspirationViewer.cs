@@ -1,0 +1,4 @@
+public class InspirationViewer
+{
+    public static InspirationState CurrentInspirationState { get; set; }
+}

@@ -1,0 +1,15 @@
+namespace TelreVex.MagicBakery
+{
+    public enum StateType
+    {
+        Game,
+        GameExit,
+        Bank,
+        LevelStart,
+        LevelPrelose,
+        LevelReward,
+        NoMoreLives,
+        EpisodeUnlocked,
+        RewardPublish
+    }
+}

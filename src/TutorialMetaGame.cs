@@ -1,0 +1,4 @@
+public class TutorialMetaGame
+{
+    public static bool IsAnyTutorialActive { get; set; }
+}
