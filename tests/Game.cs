@@ -27,9 +27,12 @@ public abstract class Game
             field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         }
         foreach (var field in typeof(Host).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                     .Where(f => typeof(IList).IsAssignableFrom(f.FieldType)))
+                     .Where(f => typeof(IList).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType)))
         {
-            ((IList)field.GetValue(null))?.Clear();
+            if (field.IsInitOnly)
+                ((IList)field.GetValue(null)).Clear();
+            else
+                field.SetValue(null, null);
         }
         Application.persistentDataPath = Directory.CreateTempSubdirectory("MagicBakery").FullName;
         Application.identifier = "com.example.game";
