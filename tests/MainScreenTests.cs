@@ -81,7 +81,7 @@ public class MainScreenTests : Game
         StateManager.Instance.ChangeState(StateType.LevelReward);
         popup.gameObject.SetActive(false);
         Assert.StartsWith("screen Workshop;", _scene.Showing());
-        Assert.Empty(DevToDev.Analytics.Received.Where(e => e.Key == "ScreenEnter"));
+        Assert.DoesNotContain(DevToDev.Analytics.Received, e => e.Key == "ScreenEnter");
     }
 
     [Fact]

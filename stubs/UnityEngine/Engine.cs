@@ -88,7 +88,7 @@ namespace UnityEngine
 
         public static float Range(float minInclusive, float maxInclusive)
         {
-            return minInclusive + (float)_random.NextDouble() * (maxInclusive - minInclusive);
+            return minInclusive + _random.Next((1 << 24) + 1) / (float)(1 << 24) * (maxInclusive - minInclusive);
         }
     }
 
