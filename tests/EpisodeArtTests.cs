@@ -63,15 +63,15 @@ public class EpisodeArtTests : Game
         var clicks = 0;
         button.OnClickButton += () => clicks++;
         go.SetActive(true);
-        Assert.True(animator.GetBool("isJelly"));
+        Assert.True(animator.Parameters["isJelly"]);
 
         Host.Hover(go, true);
-        Assert.True(animator.GetBool("isHover"));
+        Assert.True(animator.Parameters["isHover"]);
         Host.Click(go);
         Host.Hover(go, false);
 
-        Assert.False(animator.GetBool("isHover"));
-        Assert.True(animator.GetBool("Click"));
+        Assert.False(animator.Parameters["isHover"]);
+        Assert.True(animator.Parameters["Click"]);
         Assert.Equal(1, clicks);
         Assert.Equal("action_button_sound_view_v2", Assert.Single(SoundManager.Instance.GetComponent<AudioSource>().Played).name);
     }

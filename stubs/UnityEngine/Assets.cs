@@ -107,11 +107,6 @@ namespace UnityEngine
             Parameters[name] = value;
         }
 
-        public bool GetBool(string name)
-        {
-            return Parameters.TryGetValue(name, out var value) && value;
-        }
-
         /// <summary>
         /// A trigger stays set until a transition would use it; nothing here plays one.
         /// </summary>

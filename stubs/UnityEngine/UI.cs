@@ -18,11 +18,8 @@ namespace UnityEngine.UI
 
     public class HorizontalLayoutGroup : Behaviour
     {
-        public int LayoutCount { get; private set; }
-
         public void SetLayoutHorizontal()
         {
-            LayoutCount++;
         }
     }
 }
