@@ -106,7 +106,7 @@ public class FacebookRequestsTests : Game
         var requestIds = FacebookManager.Instance.currentRequestIds.ToList();
         Assert.False(FacebookManager.Instance.LoadedFromCache);
 
-        typeof(FacebookManager).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        Forget<FacebookManager>();
 
         Assert.True(FacebookManager.Instance.LoadedFromCache);
         Assert.Equal(friend.sendRequestTime, FacebookManager.Instance.GetFriendData(friend.id).sendRequestTime);

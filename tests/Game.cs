@@ -41,6 +41,14 @@ public abstract class Game
         FacebookLogin.Account = null;
     }
 
+    /// <summary>
+    /// Drops a singleton, so that its next use loads it again as a new start would.
+    /// </summary>
+    protected static void Forget<T>()
+    {
+        typeof(T).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
     protected static PlayerProgress Progress
     {
         get { return PlayerProgressManager.Instance.progress; }

@@ -11,7 +11,7 @@ public class StartTests : Game
         Progress.social["fb"] = "42";
         PlayerProgressManager.Instance.SaveProgress();
 
-        typeof(PlayerProgressManager).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        Forget<PlayerProgressManager>();
 
         Assert.Equal(7, Progress.currentLevel);
         Assert.Equal(250, Progress.coins);
