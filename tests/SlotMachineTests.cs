@@ -15,25 +15,41 @@ public class SlotMachineTests : Game
         return ((DevToDev.CustomEventParams)DevToDev.Analytics.Received.Last(e => e.Key == "SlotMachineUsage").Value).Params[key];
     }
 
-    [Fact]
-    public void AFreeThenAPaidSpinCountSaveTellTheServerPayAndReport()
+    private static readonly Dictionary<SlotMachineChoises, int> FreeSet = new Dictionary<SlotMachineChoises, int>
     {
-        var free = SlotMachine.Instance.MakeSpin(true);
-        Assert.Equal(1, Progress.slotMachineUses);
-        Assert.Contains("\"slotMachineUses\": 1", LocalDataManager.LoadData("PlayerProgress", true));
+        [SlotMachineChoises.Nothing] = 0, [SlotMachineChoises.FiveMoves] = 1, [SlotMachineChoises.Life] = 1, [SlotMachineChoises.SmallCoinsPack] = 50
+    };
+
+    private static readonly Dictionary<SlotMachineChoises, int> CoinSet = new Dictionary<SlotMachineChoises, int>
+    {
+        [SlotMachineChoises.Life] = 2, [SlotMachineChoises.MediumCoinsPack] = 150, [SlotMachineChoises.LargeCoinsPack] = 400
+    };
+
+    [Fact]
+    public void ANewPlayersFreeSpinsPayFromTheFreeSetAPaidSpinFromTheCoinSetEachCountedSavedSentAndReported()
+    {
+        for (int spin = 1; spin < 10; spin++)
+        {
+            Progress.lifesCount = 5;
+            Progress.coins = Progress.steps5 = 0;
+            var free = SlotMachine.Instance.MakeSpin(true);
+            Assert.True(FreeSet.ContainsKey(free), free + " is not in the free set");
+            Assert.Equal(FreeSet[free], Paid(free));
+            Assert.Equal(spin, Progress.slotMachineUses);
+            Assert.Contains("\"fs\": " + spin, GameServer.Received.Last().Value);
+            Assert.Equal(free.ToString(), Event("reward"));
+        }
+        Assert.Contains("\"slotMachineUses\": 9", LocalDataManager.LoadData("PlayerProgress", true));
         Assert.Equal("slotMachine/free", GameServer.Received.Last().Key);
-        Assert.Contains("\"fs\": 1", GameServer.Received.Last().Value);
-        Assert.Equal(free == SlotMachineChoises.Nothing ? 0 : SlotMachine.Instance.GetRewardCountByType(free), Paid(free));
         Assert.Equal("free", Event("spin"));
-        Assert.Equal(free.ToString(), Event("reward"));
 
         Progress.lifesCount = 5;
         Progress.coins = Progress.steps5 = 0;
         var paid = SlotMachine.Instance.MakeSpin(false);
         Assert.Equal(1, Progress.premiumSlotMachineUses);
         Assert.Contains("\"ps\": 1", GameServer.Received.Last().Value);
-        Assert.NotEqual(SlotMachineChoises.FiveMoves, paid);
-        Assert.Equal(paid == SlotMachineChoises.Nothing ? 0 : SlotMachine.Instance.GetRewardCountByType(paid), Paid(paid));
+        Assert.True(CoinSet.ContainsKey(paid), paid + " is not in the coin-only set");
+        Assert.Equal(CoinSet[paid], Paid(paid));
         Assert.Equal(100, Event("сurrencySpend"));
     }
 
