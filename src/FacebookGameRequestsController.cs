@@ -123,9 +123,9 @@ public class FacebookGameRequestsController
         else
         {
             SendRequestData sendData = new SendRequestData();
-            // Off mobile, the send is simulated and reuses the first active request id; this
-            // throws if there are no active requests.
-            sendData.request = _activeRequests.First().requestId;
+            // Off mobile, the send is simulated and reuses the first active request id, or none
+            // when there are no active requests.
+            sendData.request = _activeRequests.Count > 0 ? _activeRequests.First().requestId : null;
             sendData.requestState = RequestState.SUCCEEDED;
             sendData.requestType = requestType.ToString();
             sendData.to = receiverId;

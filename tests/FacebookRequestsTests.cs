@@ -65,6 +65,20 @@ public class FacebookRequestsTests : Game
     }
 
     [Fact]
+    public void OffMobileASendAfterEveryRequestIsCollectedRecordsTheTime()
+    {
+        SignedIn();
+        var controller = FacebookManager.Instance.GameRequests;
+        var friend = FacebookManager.Instance.facebookFriends[0];
+        controller.GetReceivedRequests(Both).ForEach(r => controller.DeleteRequest(r.requestId));
+        Assert.Empty(controller.GetReceivedRequests(Both));
+
+        controller.SendRequest(new List<string> { friend.id }, RequestType.AskForLife);
+
+        Assert.False(controller.CanSendRequestTo(RequestType.AskForLife, friend.id));
+    }
+
+    [Fact]
     public void EachRequestTypeWaitsADayPerFriend()
     {
         SignedIn();
