@@ -26,7 +26,12 @@ public class GameManager : MonoBehaviour
         progressArt = new ProgressArt
         {
             content = Enum.GetValues(typeof(LocationNames)).Cast<LocationNames>()
-                .Select(id => new ProgressArt.Art { id = id, background = Sprite.Create(id.ToString()) }).ToList()
+                .Select(id =>
+                {
+                    Sprite background = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+                    background.name = id.ToString();
+                    return new ProgressArt.Art { id = id, background = background };
+                }).ToList()
         };
         RaveInitialize.Initialize();
     }

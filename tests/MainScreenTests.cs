@@ -57,9 +57,11 @@ public class MainScreenTests : Game
     public void BackIsIgnoredOutsideThePaintingGameOrWithInspirationOpen()
     {
         Host.Frame(KeyCode.Escape);
+        Assert.Equal(StateType.Game, StateManager.Instance.currentState);
         PaintController.Instance.OpenPainting(new PaintSettings { paintId = "picture_1" });
         InspirationViewer.CurrentInspirationState = InspirationState.Opened;
         Host.Frame(KeyCode.Escape);
+        Assert.Equal(StateType.Game, StateManager.Instance.currentState);
         InspirationViewer.CurrentInspirationState = InspirationState.None;
         StateManager.Instance.ChangeState(StateType.Bank);
         Host.Frame(KeyCode.Escape);

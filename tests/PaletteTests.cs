@@ -8,7 +8,7 @@ public class PaletteTests : Game
 {
     private readonly PalletSelectorController _selector;
     private readonly HorizontalScrollSnap _scroll;
-    private readonly Sprite _recent = Sprite.Create("Recent");
+    private readonly Sprite _recent = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
 
     /// <summary>
     /// The palette strip as its scene holds it: the entry prefab, and a scroll whose pages are the entries.

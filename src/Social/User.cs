@@ -19,7 +19,9 @@ namespace Social
         /// </summary>
         public static void GetUserImage(Action<Sprite> callback)
         {
-            callback(Sprite.Create("UserImage"));
+            Sprite image = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+            image.name = "UserImage";
+            callback(image);
         }
     }
 }

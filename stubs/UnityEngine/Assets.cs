@@ -9,9 +9,9 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public static Sprite Create(string name)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { name = name };
+            return new Sprite();
         }
     }
 

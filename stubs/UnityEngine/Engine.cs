@@ -108,6 +108,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A sprite's area of its texture; nothing here reads it back.
+    /// </summary>
+    public struct Rect
+    {
+        public Rect(float x, float y, float width, float height)
+        {
+        }
+    }
+
     public struct Vector3
     {
         public float x;
