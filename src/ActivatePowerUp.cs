@@ -71,12 +71,14 @@ public static class ActivatePowerUp
     {
         List<Matrix> list = new List<Matrix>();
         CellController cell = ListOptions.GetCellWithMatrix(MatchManager.Instance.cells, matrixPos);
-        // The cell is dereferenced below without this check, so a null or empty cell here throws.
+        // A missing or empty cell has no colour to match, so nothing is cleared.
         if (cell != null && !cell.isEmptyCell)
         {
             cell.isFreeCell = true;
             list.Add(cell.matrixPosition);
         }
+        else
+            return new List<CellController>();
         string color = cell.baseElement.typeElement.color;
         foreach (var item in MatchManager.Instance.cells)
         {
@@ -101,11 +103,13 @@ public static class ActivatePowerUp
             cell.isFreeCell = true;
             list.Add(cell.matrixPosition);
         }
+        else
+            return new List<CellController>();
         string color = cell.baseElement.typeElement.color;
         foreach (var item in MatchManager.Instance.cells)
         {
             if (item.baseElement.typeElement.color.Contains(color)
-            && !item.baseElement.typeElement.type.Contains("booster"))
+            && !item.baseElement.typeElement.type.Contains("booster") && AvailableForMagnet(item))
             { list.Add(item.matrixPosition); }
         }
         return GetCells(list);
@@ -203,8 +207,9 @@ public static class ActivatePowerUp
     public static List<CellController> GetCellActivateBombToBomb(Matrix matrixPos)
     {
         List<Matrix> matrixList = new List<Matrix>();
-        // A 7x7 square from x-3,y-3 to x+3,y+3 around the bomb, for example centre (4,4) gives
-        // (1,1) to (7,7).
+        // The bomb's own cell first, then a 7x7 square from x-3,y-3 to x+3,y+3 around it, for
+        // example centre (4,4) gives (1,1) to (7,7).
+        matrixList.Add(matrixPos);
         Matrix start = new Matrix(matrixPos.x - 3, matrixPos.y - 3);
         for (int j = 0; j < 7; j++)
         {

@@ -35,6 +35,11 @@ public class BottomPanelButton : MonoBehaviour
         InputListener.OnReturn -= OnReturn;
     }
 
+    private void OnDestroy()
+    {
+        BehaviourPopUp.OnPopUpDisabled -= OnRewardPopupClose;
+    }
+
     /// <summary>
     /// Leaves the game only from the in-game painting state with no inspiration view open; every
     /// other case ignores the input.
@@ -88,6 +93,7 @@ public class BottomPanelButton : MonoBehaviour
         if (state == TelreVex.MagicBakery.StateType.LevelReward && _screenName == MapEnums.ScreenName.Workshop &&
             PlayerProgressManager.Instance.progress.currentLevel < 4)
         {
+            BehaviourPopUp.OnPopUpDisabled -= OnRewardPopupClose;
             BehaviourPopUp.OnPopUpDisabled += OnRewardPopupClose;
         }
     }

@@ -18,14 +18,14 @@ public class ProgressArtController : MonoBehaviour
     {
         // Sorted by level so Last below picks the highest level reached.
         _sortEpisodes = GameManager.Instance.episodeProgress.levels.OrderBy(e => e.level).ToList();
-        // Takes the art of the highest episode at or below the next level, e.g. level 4 picks the
-        // episode with level 5 if present, else the highest lower one. Throws if no episode
-        // qualifies.
-        _currentArtId = _sortEpisodes.Last(s => s.level <= PlayerProgressManager.Instance.progress.currentLevel + 1).artId;
     }
 
     private void OnEnable()
     {
+        // Takes the art of the highest episode at or below the next level, e.g. level 4 picks the
+        // episode with level 5 if present, else the highest lower one. Throws if no episode
+        // qualifies. Read on each enable, as the level may have moved on while disabled.
+        _currentArtId = _sortEpisodes.Last(s => s.level <= PlayerProgressManager.Instance.progress.currentLevel + 1).artId;
         // The unlock runs only when an episode starts exactly at the next level and its art is not
         // yet the saved location, so it happens once.
         if (_sortEpisodes.Any(s => s.level == PlayerProgressManager.Instance.progress.currentLevel + 1) && !PlayerProgressManager.Instance.progress.currentLocation.Equals(_currentArtId))

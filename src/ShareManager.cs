@@ -52,8 +52,8 @@ public class ShareManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Draws the logo into the background texture itself and returns that same object; the new
-	/// combinedTexture is never written to.
+	/// Copies the background into a new texture, draws the logo on it and returns it; the background
+	/// itself is left as it was.
 	/// </summary>
 	public Texture2D CombineTexture(Texture2D background, Texture2D TodrawLogo)
 	{
@@ -72,16 +72,16 @@ public class ShareManager : MonoBehaviour
 			for (int bg_width = 0; bg_width < bgWidth; bg_width++)
 			{
 				Color color = background.GetPixel(bg_width, bg_height);
-				background.SetPixel(bg_width, bg_height, color);
+				combinedTexture.SetPixel(bg_width, bg_height, color);
 				if (bg_width >= x && bg_height < bgHeight - y)
 				{
-					background.SetPixel(bg_width, bg_height, TodrawLogo.GetPixel(bg_width - x, bg_height));
+					combinedTexture.SetPixel(bg_width, bg_height, TodrawLogo.GetPixel(bg_width - x, bg_height));
 
 				}
 			}
 		}
-		background.Apply();
-		return background;
+		combinedTexture.Apply();
+		return combinedTexture;
 	}
 
 	IEnumerator СaptureScreenshot(Texture2D targetTexture)

@@ -27,7 +27,7 @@ public class SlotMachine {
 			if (_config[i].spinsToUse <= PlayerProgressManager.Instance.progress.slotMachineUses + PlayerProgressManager.Instance.progress.premiumSlotMachineUses && spinCountLimit <= _config[i].spinsToUse) {
 				// Free spins accept any set that is not coin-only; paid spins need a non-free set
 				// whose repeat divides the paid spin count and is at least the current repeat.
-				if ((isFree && _config[i].spinType != SpinType.coin) || ((repeat <= _config[i].repeat && _config[i].spinType != SpinType.free) && PlayerProgressManager.Instance.progress.premiumSlotMachineUses % _config[i].repeat == 0)) {
+				if ((isFree && _config[i].spinType != SpinType.coin) || (!isFree && (repeat <= _config[i].repeat && _config[i].spinType != SpinType.free) && PlayerProgressManager.Instance.progress.premiumSlotMachineUses % _config[i].repeat == 0)) {
 					repeat = _config[i].repeat;
 					spinCountLimit = _config[i].spinsToUse;
 					_currentProbabilitySet = _config[i];

@@ -33,6 +33,12 @@ public class EpisodeArtTests : Game
         controller.gameObject.SetActive(true);
         Assert.Single(_states);
         Assert.Equal("Episode_2", art.sprite.name);
+
+        controller.gameObject.SetActive(false);
+        Progress.currentLevel = 20;
+        controller.gameObject.SetActive(true);
+        Assert.Equal(new[] { StateType.EpisodeUnlocked, StateType.EpisodeUnlocked }, _states);
+        Assert.Equal("Episode_3", art.sprite.name);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class ModelTests : Game
     {
         Assert.Equal(new TimeSpan(1, 5, 30, 10), new TimeSpan(1, 5, 30, 10, 500).Clamp(new TimeSpan(2, 3, 0, 0)));
         Assert.Equal(new TimeSpan(2, 3, 0, 0), new TimeSpan(4, 20, 15, 0).Clamp(new TimeSpan(2, 3, 0, 0)));
+        Assert.Equal(new TimeSpan(2, 3, 0, 0), new TimeSpan(4, 1, 0, 0).Clamp(new TimeSpan(2, 3, 0, 0)));
         Assert.Equal(TimeSpan.Zero, TimeSpan.FromMinutes(-90).Clamp(TimeSpan.FromHours(1)));
     }
 

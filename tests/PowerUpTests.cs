@@ -76,6 +76,8 @@ public class PowerUpTests : Game
     public void GetCellsSkipsOffBoardFreedGoalAndBlockedCells()
     {
         Assert.Equal(4, ActivatePowerUp.GetCellActivateBomb(new Matrix(0, 0)).Count);
+        Assert.Empty(ActivatePowerUp.GetCellActivateColorBomb(new Matrix(9, 4)));
+        Assert.Empty(ActivatePowerUp.GetCellActivateColorMagnet(new Matrix(4, 9)));
 
         var column = ActivatePowerUp.GetCellActivateLineHor(new Matrix(0, 4));
         Assert.DoesNotContain(At(0, 0), column);

@@ -75,6 +75,8 @@ public class SlotMachineTests : Game
             Assert.Equal(SlotMachineChoises.LargeCoinsPack, SlotMachine.Instance.MakeSpin(false));
             Progress.premiumSlotMachineUses = 2;
             Assert.Equal(SlotMachineChoises.Nothing, SlotMachine.Instance.MakeSpin(true));
+            Progress.slotMachineUses = 2;
+            Assert.Equal(SlotMachineChoises.SmallCoinsPack, SlotMachine.Instance.MakeSpin(true));
         }
         finally
         {
