@@ -145,8 +145,8 @@ public class AnalyticTutorials
     /// </summary>
     public int GetSendId(List<AnalyticStruct> list, int level)
     {
-        AnalyticStruct str = list.Find(i => i.level == level);
-        return (str != null) ? str.sendId : -1;
+        AnalyticStruct entry = list.Find(i => i.level == level);
+        return (entry != null) ? entry.sendId : -1;
     }
     /// <summary>
     /// Matches tutorial id and step; a negative level skips the level check, so the first matching
@@ -154,7 +154,7 @@ public class AnalyticTutorials
     /// </summary>
     public int GetSendId(List<TutorialStruct> list, int tutorialId, int step, int level = -1)
     {
-        AnalyticStruct str = list.Find((TutorialStruct i) =>
+        AnalyticStruct entry = list.Find((TutorialStruct i) =>
         {
             // For example, in sendTutorMenuStep, tutorial 4 step 1 with level -1 finds (3,11,4,1)
             // and returns 11.
@@ -164,7 +164,7 @@ public class AnalyticTutorials
         });
 
         // A TutorialStruct is returned through its AnalyticStruct base, and -1 means no match.
-        return (str != null) ? str.sendId : -1;
+        return (entry != null) ? entry.sendId : -1;
     }
 }
 public class AnalyticStruct

@@ -274,7 +274,7 @@ public class ServerJsonModels {
     /// </summary>
     public class PlaterProfileRespones {
         [JsonProperty( "s" )] public int status;
-        [JsonProperty( "m" )] public string m;
+        [JsonProperty( "m" )] public string message;
         [JsonProperty( "p" )] public PlayerProfile PlayerProfile;
     }
 

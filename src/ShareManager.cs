@@ -39,7 +39,7 @@ public class ShareManager : MonoBehaviour
 	{
 		if (!isProcessing)
 		{
-			StartCoroutine(СaptureScreenshot(targetTexture));
+			StartCoroutine(CaptureScreenshot(targetTexture));
 		}
 	}
 
@@ -47,7 +47,7 @@ public class ShareManager : MonoBehaviour
 	{
 		if (!isProcessing)
 		{
-			StartCoroutine(СaptureScreenshot(path));
+			StartCoroutine(CaptureScreenshot(path));
 		}
 	}
 
@@ -55,10 +55,10 @@ public class ShareManager : MonoBehaviour
 	/// Copies the background into a new texture, draws the logo on it and returns it; the background
 	/// itself is left as it was.
 	/// </summary>
-	public Texture2D CombineTexture(Texture2D background, Texture2D TodrawLogo)
+	public Texture2D CombineTexture(Texture2D background, Texture2D logo)
 	{
-		int logoWidth = TodrawLogo.width;
-		int logoHeight = TodrawLogo.height;
+		int logoWidth = logo.width;
+		int logoHeight = logo.height;
 		int bgWidth = background.width;
 		int bgHeight = background.height;
 		// The logo fills the columns from x and the rows below bgHeight - y, the bottom-right
@@ -67,15 +67,15 @@ public class ShareManager : MonoBehaviour
 		int y = bgHeight - logoHeight;
 
 		Texture2D combinedTexture = new Texture2D(bgWidth, bgHeight);
-		for (int bg_height = 0; bg_height < bgHeight; bg_height++)
+		for (int row = 0; row < bgHeight; row++)
 		{
-			for (int bg_width = 0; bg_width < bgWidth; bg_width++)
+			for (int column = 0; column < bgWidth; column++)
 			{
-				Color color = background.GetPixel(bg_width, bg_height);
-				combinedTexture.SetPixel(bg_width, bg_height, color);
-				if (bg_width >= x && bg_height < bgHeight - y)
+				Color color = background.GetPixel(column, row);
+				combinedTexture.SetPixel(column, row, color);
+				if (column >= x && row < bgHeight - y)
 				{
-					combinedTexture.SetPixel(bg_width, bg_height, TodrawLogo.GetPixel(bg_width - x, bg_height));
+					combinedTexture.SetPixel(column, row, logo.GetPixel(column - x, row));
 
 				}
 			}
@@ -84,7 +84,7 @@ public class ShareManager : MonoBehaviour
 		return combinedTexture;
 	}
 
-	IEnumerator СaptureScreenshot(Texture2D targetTexture)
+	IEnumerator CaptureScreenshot(Texture2D targetTexture)
 	{
 		isProcessing = true;
 		// Waits for the end of the frame so the texture is read after rendering finishes.
@@ -109,7 +109,7 @@ public class ShareManager : MonoBehaviour
 	/// Path is taken relative to persistentDataPath; nothing is written here, the file must already
 	/// exist.
 	/// </summary>
-	IEnumerator СaptureScreenshot(string path)
+	IEnumerator CaptureScreenshot(string path)
 	{
 		isProcessing = true;
 		yield return new WaitForEndOfFrame();
