@@ -126,7 +126,7 @@ public static class AnalyticService
         {
             // The button value is the string "True" when the screen opens with zero lives and
             // "False" otherwise.
-            bool isCloseFrame = PlayerProgressManager.Instance.LivesGetCurrentCount() == 0 ? true : false;
+            bool isCloseFrame = PlayerProgressManager.Instance.LivesGetCurrentCount() == 0;
             analytic.AddParam("button", isCloseFrame.ToString());
         }
         if (location.Equals(AnalyticsConstantEvents.Locations.CrownRush.ToString()))

@@ -170,7 +170,6 @@ public class DevToDevParamsWrapper
         int currentSteps = allSteps - MatchManager.Instance.stepsLeftOnWin + MatchManager.Instance.usedStep5 * 5;
         // Continuing the example, 19 of 20 gives 95; the result can go above 100 when step5 moves
         // are counted.
-        int proc = Mathf.RoundToInt(((float)currentSteps / allSteps) * 100);
-        return proc;
+        return Mathf.RoundToInt(((float)currentSteps / allSteps) * 100);
     }
 }

@@ -52,8 +52,7 @@ public class FacebookFriendsSimulator
             // The list is built once per instance, and the singleton keeps it for the session.
             if (_friends == null)
             {
-                _friends = new List<FacebookFriendData>();
-                _friends = SimulateFriends();                
+                _friends = SimulateFriends();
                 LoadUserData();
             }
 

@@ -86,7 +86,7 @@ public class PalletSelectorController : MonoBehaviour
         }
 
         // Every active entry is deactivated first, so only the requested one ends up active.
-        foreach (var pallet in pallets.Where<PaletteColor>(x => x._IsActive))
+        foreach (var pallet in pallets.Where(x => x._IsActive))
         {
             pallet.OnDeactivate();
         }

@@ -177,9 +177,7 @@ public class Taxonomy : TaxonomyConsts
     //USING SUPPORTED PLATFORM
     private static bool UsingSupportedPlatform()
     {
-        bool _return = true;
-
-        return _return;
+        return true;
     }
 
     private static void PrintDebugMessage(string message)
